@@ -125,7 +125,8 @@ namespace GeneXus.Programs {
                                ref short aP3_mesI ,
                                ref short aP4_anioI ,
                                ref short aP5_DiaF ,
-                               ref short aP6_mesF )
+                               ref short aP6_mesF ,
+                               ref short aP7_anioF )
       {
          this.AV13EmpresaId = aP0_EmpresaId;
          this.AV17eFacRUTEmisorDocNroNum = aP1_eFacRUTEmisorDocNroNum;

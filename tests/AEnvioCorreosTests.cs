@@ -113,6 +113,16 @@ public class AEnvioCorreosTests : IDisposable
    }
 
    [Fact]
+   public void ExecuteUdpMailsTheRangeItIsGiven()
+   {
+      GeneXus.Configuration.Config.ConfigFileName = config;
+      long empresa = 1, rut = 211234560019;
+      short diaI = 1, mesI = 1, anioI = 2026, diaF = 31, mesF = 1, anioF = 2026;
+      Assert.Equal(2026, new aenviocorreos_x_rut().executeUdp(ref empresa, ref rut, ref diaI, ref mesI, ref anioI, ref diaF, ref mesF, ref anioF));
+      Assert.Equal(2, Mails().Length);
+   }
+
+   [Fact]
    public void ReceiverWithoutMailGetsNoneAndTheSendErrorIsShown()
    {
       StringWriter output = new StringWriter();
